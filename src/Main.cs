@@ -1,0 +1,5 @@
+public class Main : SingletonMono<Main>
+{
+	public bool isPause;
+	public bool isGameOver;
+}

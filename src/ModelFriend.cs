@@ -1,0 +1,6 @@
+public class ModelFriend
+{
+	public string id;
+	public string name;
+	public int score;
+}

@@ -1,0 +1,6 @@
+public class ModelMoreGame
+{
+	public string name;
+	public string icon;
+	public string link;
+}

@@ -1,0 +1,146 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class JobTests
+{
+	public JobTests()
+	{
+		Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
+	}
+
+	static T Widget<T>() where T : MonoBehaviour, new()
+	{
+		return new GameObject(typeof(T).Name).AddComponent<T>();
+	}
+
+	[Fact]
+	public void RoadLinesMoveHalfwayToTheirAnchorsOnStart()
+	{
+		RoadHandler road = Widget<RoadHandler>();
+		road.anchorTopLeft = new GameObject("TopLeft");
+		road.anchorTopLeft.transform.localPosition = new Vector3(-360f, 640f, 0f);
+		road.anchorBottomRight = new GameObject("BottomRight");
+		road.anchorBottomRight.transform.localPosition = new Vector3(360f, -640f, 0f);
+		road.sprLeft = Widget<UISprite>();
+		road.sprLeft.transform.localPosition = new Vector3(0f, 5f, 1f);
+		road.sprRight = Widget<UISprite>();
+
+		MonoBehaviour.Step(0.1f);
+
+		Assert.Equal(new Vector3(-180f, 5f, 1f), road.sprLeft.transform.localPosition);
+		Assert.Equal(180f, road.sprRight.transform.localPosition.x);
+	}
+
+	[Fact]
+	public void RoadScrollsWrapsAndStandsStillWhilePausedOrOver()
+	{
+		GameObject road = new GameObject("Road");
+		RoadRunner.Instance.parent = road;
+		RoadRunner.Instance.SetSpeed(200f);
+
+		MonoBehaviour.Step(0.5f);
+		Assert.Equal(-50f, road.transform.localPosition.y);
+
+		Main.Instance.isPause = true;
+		MonoBehaviour.Step(0.5f);
+		Main.Instance.isPause = false;
+		Main.Instance.isGameOver = true;
+		MonoBehaviour.Step(0.5f);
+		Main.Instance.isGameOver = false;
+		Assert.Equal(-50f, road.transform.localPosition.y);
+
+		road.transform.localPosition = new Vector3(0f, -700f, 0f);
+		MonoBehaviour.Step(0.5f);
+		Assert.Equal(721f, road.transform.localPosition.y);
+	}
+
+	[Fact]
+	public void LeaderboardRowShowsRankMedalTintScoreNameAndAvatar()
+	{
+		ScoreItemHandler row = Widget<ScoreItemHandler>();
+		row.lbNumber = Widget<UILabel>();
+		row.lbName = Widget<UILabel>();
+		row.lbScore = Widget<UILabel>();
+		row.sprBg = Widget<UISprite>();
+		row.sprMedal = Widget<UISprite>();
+		row.ttAvatar = Widget<UITexture>();
+		ProfileService.Instance.UserProfile.id = "me";
+
+		row.Init(new ModelFriend { id = "me", name = "Ann", score = 42 }, 2);
+		Assert.Equal("2", row.lbNumber.text);
+		Assert.True(row.sprMedal.gameObject.activeSelf);
+		Assert.Equal("Leader2", row.sprMedal.spriteName);
+		Assert.Equal(new Color(0f, 0.79f, 1f, 1f), row.sprBg.color);
+		Assert.Equal("42", row.lbScore.text);
+		Assert.Equal("Ann", row.lbName.text);
+
+		row.Init(new ModelFriend { id = "other", name = "Abcdefghijklmnopqrst", score = 7 }, 4);
+		Assert.False(row.sprMedal.gameObject.activeSelf);
+		Assert.Equal(Color.white, row.sprBg.color);
+		Assert.Equal("Abcdefghijklm..", row.lbName.text);
+
+		Texture2D avatar = new Texture2D(8, 8, TextureFormat.RGB24, false);
+		row.SetAvatar(avatar);
+		Assert.Same(avatar, row.ttAvatar.mainTexture);
+	}
+
+	[Fact]
+	public void NamelessProfileIsReplacedByDefaultsWrittenBackAndReadByANewService()
+	{
+		PlayerPrefs.SetString(GameConst.USER_PROFILE, "{\"name\":\"\",\"score\":5}");
+
+		ModelUserProfile profile = new ProfileService().UserProfile;
+		Assert.Equal("Player", profile.name);
+		Assert.Equal(0, profile.score);
+		Assert.Contains("\"name\":\"Player\"", PlayerPrefs.GetString(GameConst.USER_PROFILE, null));
+
+		PlayerPrefs.SetString(GameConst.USER_PROFILE, "{\"name\":\"Ann\",\"score\":30}");
+		Assert.Equal(30, new ProfileService().UserProfile.score);
+	}
+
+	[Fact]
+	public void SettingThatParsesToNothingIsReplacedByDefaultsAndAStoredOneIsReadBack()
+	{
+		PlayerPrefs.SetString(GameConst.USER_SETTING, "null");
+		Assert.Equal(0, new SettingService().UserSetting.last_update_avatar);
+		Assert.Equal("{\"last_update_avatar\":0}", PlayerPrefs.GetString(GameConst.USER_SETTING, null));
+
+		PlayerPrefs.SetString(GameConst.USER_SETTING, "{\"last_update_avatar\":77}");
+		Assert.Equal(77, new SettingService().UserSetting.last_update_avatar);
+	}
+
+	[Fact]
+	public void ScreenshotIsSavedReadBackThroughFileUrlAndDeleted()
+	{
+		Test mono = Widget<Test>();
+		ScreenCapture.SaveToFile(new Texture2D(16, 9, TextureFormat.RGB24, false), "shot");
+
+		Texture2D read = null;
+		mono.StartCoroutine(ScreenCapture.GetFile("shot", t => read = t));
+		Assert.Equal(16, read.width);
+		Assert.Equal(9, read.height);
+
+		ScreenCapture.DeleteFile("shot");
+		int calls = 0;
+		mono.StartCoroutine(ScreenCapture.GetFile("shot", t => { calls++; read = t; }));
+		Assert.Equal(1, calls);
+		Assert.Null(read);
+	}
+
+	[Fact]
+	public void ShareFacebookOpensTheFeedDialogWithEscapedValues()
+	{
+		StringWriter output = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(output);
+		Sharer.Instance.ShareFacebook("http://a.b/?x=1&y=2", "p", "A & B", "c", "d e", "r");
+		Console.SetOut(console);
+
+		Assert.Equal("http://www.facebook.com/dialog/feed?app_id=YOUR_FACEBOOK_APP_ID&link=http%3A%2F%2Fa.b%2F%3Fx%3D1%26y%3D2"
+			+ "&picture=p&name=A+%26+B&caption=c&description=d+e&redirect_uri=r" + Environment.NewLine, output.ToString());
+	}
+}
