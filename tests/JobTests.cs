@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text;
 using UnityEngine;
 using Xunit;
 
@@ -142,5 +143,45 @@ public class JobTests
 
 		Assert.Equal("http://www.facebook.com/dialog/feed?app_id=YOUR_FACEBOOK_APP_ID&link=http%3A%2F%2Fa.b%2F%3Fx%3D1%26y%3D2"
 			+ "&picture=p&name=A+%26+B&caption=c&description=d+e&redirect_uri=r" + Environment.NewLine, output.ToString());
+	}
+
+	[Fact]
+	public void MoreGamesCallsBackCachedThenFetchedListAndKeepsTheCacheWhenTheServerIsDown()
+	{
+		string folder = Directory.CreateTempSubdirectory().FullName;
+		string served = "{\"data\":[{\"name\":\"New\"}]}";
+		File.WriteAllText(Path.Combine(folder, "moregame.json"), served);
+		PlayerPrefs.SetString(GameConst.MORE_GAME, "{\"data\":[{\"name\":\"Old\"}]}");
+		string names = "";
+
+		GameServer server = new GameServer("http://localhost:8765/", folder);
+		Widget<MoreGameService>().GetAllModelApp(more => names += more.data[0].name + " ");
+		server.Stop();
+		Assert.Equal("Old New ", names);
+		Assert.Equal(served, PlayerPrefs.GetString(GameConst.MORE_GAME, null));
+
+		names = "";
+		Widget<MoreGameService>().GetAllModelApp(more => names += more.data[0].name + " ");
+		Assert.Equal("New New ", names);
+		Assert.Equal(served, PlayerPrefs.GetString(GameConst.MORE_GAME, null));
+	}
+
+	[Fact]
+	public void ScreenshotIsTakenAndUploadedAndAFailedUploadReportsFalse()
+	{
+		string folder = Directory.CreateTempSubdirectory().FullName;
+		Test mono = Widget<Test>();
+		bool reported = false;
+
+		GameServer server = new GameServer("http://localhost:8765/", folder);
+		mono.StartCoroutine(ScreenCapture.TakeScreenShotAndUpload(mono, new Rect(0f, 0f, 32f, 24f), "shot", "http://localhost:8765/upload", ok => reported = ok));
+		server.Stop();
+		Assert.True(reported);
+		string body = File.ReadAllText(Path.Combine(folder, "upload"), Encoding.Latin1);
+		Assert.Contains("filename=shot.png", body);
+		Assert.Contains("\u0089PNG", body);
+
+		mono.StartCoroutine(ScreenCapture.UploadToServer(new Texture2D(4, 4, TextureFormat.RGB24, false), "shot", "http://localhost:1/upload", ok => reported = ok));
+		Assert.False(reported);
 	}
 }
