@@ -29,7 +29,7 @@ public class ProfileService : Singleton<ProfileService>
 	}
 
 	public void SaveToDB(ModelUserProfile p) {
-		string data = JsonWriter.Serialize(profile);
+		string data = JsonWriter.Serialize(p);
 		PlayerPrefs.SetString(GameConst.USER_PROFILE, data);
 	}
 }

@@ -16,7 +16,7 @@ public class RoadRunner : SingletonMono<RoadRunner> {
 	// Update is called once per frame
 	void Update ()
 	{
-		if(Main.Instance.isPause || Main.Instance.isGameOver)
+		if(!isRun || Main.Instance.isPause || Main.Instance.isGameOver)
 			return;
 
 		float dt = Time.deltaTime;

@@ -27,7 +27,7 @@ public class SettingService : Singleton<SettingService> {
 	}
 
 	public void SaveToDB(ModelSetting p) {
-		string data = JsonWriter.Serialize(setting);
+		string data = JsonWriter.Serialize(p);
 		PlayerPrefs.SetString(GameConst.USER_SETTING, data);
 	}
 }

@@ -37,7 +37,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void RoadScrollsWrapsAndStandsStillWhilePausedOrOver()
+	public void RoadScrollsWrapsAndStandsStillWhilePausedOverOrStopped()
 	{
 		GameObject road = new GameObject("Road");
 		RoadRunner.Instance.parent = road;
@@ -52,7 +52,10 @@ public class JobTests
 		Main.Instance.isGameOver = true;
 		MonoBehaviour.Step(0.5f);
 		Main.Instance.isGameOver = false;
+		RoadRunner.Instance.Stop();
+		MonoBehaviour.Step(0.5f);
 		Assert.Equal(-50f, road.transform.localPosition.y);
+		RoadRunner.Instance.Play();
 
 		road.transform.localPosition = new Vector3(0f, -700f, 0f);
 		MonoBehaviour.Step(0.5f);
@@ -90,7 +93,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void NamelessProfileIsReplacedByDefaultsWrittenBackAndReadByANewService()
+	public void NamelessProfileIsReplacedByDefaultsAndASavedOneIsReadByANewService()
 	{
 		PlayerPrefs.SetString(GameConst.USER_PROFILE, "{\"name\":\"\",\"score\":5}");
 
@@ -99,18 +102,18 @@ public class JobTests
 		Assert.Equal(0, profile.score);
 		Assert.Contains("\"name\":\"Player\"", PlayerPrefs.GetString(GameConst.USER_PROFILE, null));
 
-		PlayerPrefs.SetString(GameConst.USER_PROFILE, "{\"name\":\"Ann\",\"score\":30}");
+		new ProfileService().SaveToDB(new ModelUserProfile { name = "Ann", score = 30 });
 		Assert.Equal(30, new ProfileService().UserProfile.score);
 	}
 
 	[Fact]
-	public void SettingThatParsesToNothingIsReplacedByDefaultsAndAStoredOneIsReadBack()
+	public void SettingThatParsesToNothingIsReplacedByDefaultsAndASavedOneIsReadBack()
 	{
 		PlayerPrefs.SetString(GameConst.USER_SETTING, "null");
 		Assert.Equal(0, new SettingService().UserSetting.last_update_avatar);
 		Assert.Equal("{\"last_update_avatar\":0}", PlayerPrefs.GetString(GameConst.USER_SETTING, null));
 
-		PlayerPrefs.SetString(GameConst.USER_SETTING, "{\"last_update_avatar\":77}");
+		new SettingService().SaveToDB(new ModelSetting { last_update_avatar = 77 });
 		Assert.Equal(77, new SettingService().UserSetting.last_update_avatar);
 	}
 
