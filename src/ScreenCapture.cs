@@ -139,6 +139,7 @@ public class ScreenCapture : MonoBehaviour
 				// continue upload when tex make success
 				callback(true);
 				mono.StartCoroutine(ScreenCapture.UploadToServer(tex, name, serverUrl, null));
+				Destroy(tex);
 			}
 			else
 			{

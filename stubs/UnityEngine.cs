@@ -117,6 +117,11 @@ namespace UnityEngine
 			return new Coroutine();
 		}
 
+		// No native memory here, so there is nothing to free.
+		public static void Destroy(object obj)
+		{
+		}
+
 		// One frame: Start once before the first Update, then Update, for each behaviour whose object is active.
 		public static void Step(float deltaTime)
 		{
