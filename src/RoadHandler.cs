@@ -20,14 +20,12 @@ public class RoadHandler : MonoBehaviour
 	public void RefreshLinePosition()
 	{
 		float x1 = anchorTopLeft.transform.localPosition.x;
-		float _x2 = anchorBottomRight.transform.localPosition.x;
-		float y1 = anchorTopLeft.transform.localPosition.y;
-		float y2 = anchorBottomRight.transform.localPosition.y;
+		float x2 = anchorBottomRight.transform.localPosition.x;
 
 		// Each line sits halfway between the centre and its anchor: an anchor at x = -360 puts the
 		// left line at -180. Only x changes.
 		float left = x1 / 2f;
-		float right = _x2 / 2f;
+		float right = x2 / 2f;
 
 		sprLeft.transform.localPosition = new Vector3(left, sprLeft.transform.localPosition.y, sprLeft.transform.localPosition.z);
 		sprRight.transform.localPosition = new Vector3(right, sprRight.transform.localPosition.y, sprRight.transform.localPosition.z);
