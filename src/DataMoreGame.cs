@@ -19,10 +19,8 @@ public class DataMoreGame
 			return;
 
 		data = new List<ModelMoreGame>();
-		int idx = 0;
 		foreach (var g in copy.data) {
-			data.Add(copy.data[idx]);
-			idx++;
+			data.Add(g);
 		}
 	}
 }
