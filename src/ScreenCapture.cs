@@ -73,7 +73,7 @@ public class ScreenCapture : MonoBehaviour
 		// Add total frame
 		form.AddField ("frameCount", Time.frameCount.ToString ());
 		// Add image to upload
-		form.AddBinaryData ("image", bytes, "" + name + ".png", "image/png");
+		form.AddBinaryData ("image", bytes, name + ".png", "image/png");
 				
 		// Start upload
 		WWW w = new WWW (serverUrl, form);
@@ -92,7 +92,7 @@ public class ScreenCapture : MonoBehaviour
 			if (callback != null)
 				callback (true);
 
-			Debug.Log ("Upload image result:" + w.text.ToString ());
+			Debug.Log ("Upload image result:" + w.text);
 		}
 	}
 
